@@ -1,0 +1,16 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// How to play the animation...
+	/// </summary>
+
+	public enum DisableCondition
+	{
+		/// <summary>
+		/// The sign matches the direction after which the object is disabled.
+		/// </summary>
+		DisableAfterReverse	= -1,
+		DoNotDisable		= 0,
+		DisableAfterForward = 1,
+	}
+}

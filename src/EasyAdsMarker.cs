@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty class with no members.
+/// </summary>
+class EasyAdsMarker
+{
+}
