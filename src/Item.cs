@@ -54,8 +54,7 @@ public class Item : MonoBehaviour
 
     void CheckAction()
     {
-        // The timer runs even while canShoot is true, but it is reset to zero only when a cooldown
-        // ends.
+        // The timer restarts at each shot, so a cooldown lasts actionTimer seconds from that shot.
         tmpActionDelay += Time.deltaTime;
         if (!canShoot && tmpActionDelay >= actionTimer)
         {
@@ -94,6 +93,7 @@ public class Item : MonoBehaviour
             {
                 SoundPlayer.Instance.PlaySound(action1Sound);
                 canShoot = false;
+                tmpActionDelay = 0;
             }
         }
         else
