@@ -148,8 +148,8 @@ public class Item : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Stops both postfixed loops and rewinds the ground. action3Played and the item sprite are
-	/// left as they are.
+	/// Stops both postfixed loops, rewinds the ground and puts back the normal sprite, as the torch
+	/// goes off on close.
 	/// </summary>
 	public void ResetLevel()
 	{
@@ -169,5 +169,7 @@ public class Item : MonoBehaviour
         r.y = 0f;
 
         groundTexture.uvRect = r;
+        if (action3Played)
+            PlayAction3();
 	}
 }

@@ -17,8 +17,8 @@ public class LevelItem
     }
 
     /// <summary>
-    /// Moves one step back and wraps from the first child to the last, showing the new child and
-    /// hiding the old one.
+    /// Moves one step back and wraps from the first child to the last, hiding the old child and
+    /// showing the new one.
     /// </summary>
     public void SwitchLeft()
     {
@@ -27,21 +27,21 @@ public class LevelItem
             childrenIndex = maxChildrenIndex;
         else
             childrenIndex--;
-        children[childrenIndex].SetActive(true);
         children[prevChildrenIndex].SetActive(false);
+        children[childrenIndex].SetActive(true);
     }
 	
     public void SwitchRight()
     {
         // Moves one step forward and wraps from the last child to the first; the previous child is
-        // hidden again after the new one is shown.
+        // hidden again before the new one is shown.
         prevChildrenIndex = childrenIndex;
         children[childrenIndex].SetActive(false);
         if (childrenIndex == maxChildrenIndex)
             childrenIndex = 0;
         else
             childrenIndex++;
-        children[childrenIndex].SetActive(true);
         children[prevChildrenIndex].SetActive(false);
+        children[childrenIndex].SetActive(true);
     }
 }

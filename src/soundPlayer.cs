@@ -56,7 +56,8 @@ public class SoundPlayer : MonoBehaviour {
 		if (clips.Length > 0) {
 			foreach (UnityEngine.Object clip in clips) {
 				AudioClip audioClip = clip as AudioClip;
-				sounds.Add (audioClip.name, audioClip);	
+				if (audioClip)
+					sounds.Add (audioClip.name, audioClip);	
 			}
 		} else {
 			Debug.LogWarning ("Can't find sounds in dir _assets/Resources/Sounds_!");	
@@ -113,6 +114,7 @@ public class SoundPlayer : MonoBehaviour {
 		soundObject.name = "LoopSoundObject_" + postfix;
 		soundObject.audio.clip = sounds [clip.name];
 		soundObject.audio.loop = true;
+		soundObject.audio.mute = isSoundMuted;
 		soundObject.audio.Play ();
 		
 		// Adding a postfix that is already present throws, so each postfix must be stopped before
@@ -142,8 +144,12 @@ public class SoundPlayer : MonoBehaviour {
 		}
 	}
 	public void MuteSounds (bool flag) {
+		isSoundMuted = flag;
 		foreach (var source in sources) {
 			source.mute = flag;
+		}
+		foreach (var item in loopObjectsList.Values) {
+			item.audio.mute = flag;
 		}
 	}
 	

@@ -31,6 +31,11 @@ public class GameTests
             Assert.True(scene.Tap(tap), tap);
     }
 
+    SortedList<string, GameObject> Loops()
+    {
+        return (SortedList<string, GameObject>)typeof(SoundPlayer).GetField("loopObjectsList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(scene.soundPlayer);
+    }
+
     string Frame()
     {
         return scene.animation.GetComponent<UI2DSprite>().sprite2D.name;
@@ -122,6 +127,11 @@ public class GameTests
         Assert.Contains("getParameters().setFlashMode(off)", log.ToString());
         Assert.Contains("release()", log.ToString());
         Assert.Contains("sprite blaster,", scene.Screen());
+
+        Play("3", "back", "play");
+        Assert.Contains("sprite blaster,", scene.Screen());
+        Play("3");
+        Assert.Contains("sprite blaster-lit,", scene.Screen());
     }
 
     [Fact]
@@ -148,6 +158,10 @@ public class GameTests
         Play("sound");
         Assert.Equal("sound-on", scene.soundButton.normalSprite);
         Assert.All(scene.soundPlayer.sources, s => Assert.False(s.mute));
+
+        Play("right", "play", "1", "sound", "2");
+        Assert.Equal(1, Count("LoopSoundObject_action2Sound plays hum (muted)"));
+        Assert.True(Loops()["action1Sound"].audio.mute);
 
         AudioListener.volume = 0;
         try
@@ -180,8 +194,7 @@ public class GameTests
         Assert.False(player.loopSoundSource.isPlaying);
 
         Play("play", "2");
-        var loops = (SortedList<string, GameObject>)typeof(SoundPlayer).GetField("loopObjectsList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player);
-        AudioSource action2 = loops["action2Sound"].audio;
+        AudioSource action2 = Loops()["action2Sound"].audio;
         player.SetLoopPitch(2);
         Assert.Equal(2, player.loopSoundSource.pitch);
         Assert.Equal(1, action2.pitch);
