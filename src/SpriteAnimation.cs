@@ -21,8 +21,8 @@ public class SpriteAnimation : MonoBehaviour
     protected float mDelta;
     protected int mIndex;
     protected bool mActive = true;
-    protected List<Sprite> mSpriteNames = new List<Sprite>();
-    bool mIsPressed;
+    protected List<Sprite> mSpriteList = new List<Sprite>();
+    bool mIsPlaying;
 
     public Sprite[] sprites;
 	
@@ -33,7 +33,7 @@ public class SpriteAnimation : MonoBehaviour
     private void Start()
     {
         RebuildSpriteList();
-        frames = mSpriteNames.Count;
+        frames = mSpriteList.Count;
     }
 
     /// <summary>
@@ -48,13 +48,13 @@ public class SpriteAnimation : MonoBehaviour
     public void RebuildSpriteList()
     {
         if (mSprite == null) mSprite = GetComponent<UI2DSprite>();
-        mSpriteNames.Clear();
+        mSpriteList.Clear();
 
         if (mSprite != null && sprites.Length > 0)
         {
             foreach (Sprite s in sprites)
             {
-                mSpriteNames.Add(s);
+                mSpriteList.Add(s);
             }
         }
     }
@@ -63,9 +63,9 @@ public class SpriteAnimation : MonoBehaviour
     {
         mIndex = 0;
 
-        if (mSprite != null && mSpriteNames.Count > 0)
+        if (mSprite != null && mSpriteList.Count > 0)
         {
-            mSprite.sprite2D = mSpriteNames[mIndex];
+            mSprite.sprite2D = mSpriteList[mIndex];
         }
     }
 
@@ -78,16 +78,16 @@ public class SpriteAnimation : MonoBehaviour
         // Reset shows the first frame before animation starts on the next fixed update.
         Reset();
         gameObject.SetActive(true);
-        if (!mIsPressed)
-            mIsPressed = true;
+        if (!mIsPlaying)
+            mIsPlaying = true;
 
     }
 
     public void Stop()
     {
-        if (mIsPressed)
+        if (mIsPlaying)
         {
-            mIsPressed = false;
+            mIsPlaying = false;
             Reset();
         }
     }
@@ -95,7 +95,7 @@ public class SpriteAnimation : MonoBehaviour
     public void PerformAction()
     {
         // A single sprite or a zero fps does not animate. At 30 fps the rate is about 0.033 s.
-        if (mIsPressed && mSpriteNames.Count > 1 && framesPerSecond > 0)
+        if (mIsPlaying && mSpriteList.Count > 1 && framesPerSecond > 0)
         {
             mDelta += RealTime.deltaTime;
             float rate = 1f / framesPerSecond;
@@ -106,7 +106,7 @@ public class SpriteAnimation : MonoBehaviour
                 // tick.
                 mDelta = (rate > 0f) ? mDelta - rate : 0f;
 
-                if (++mIndex >= mSpriteNames.Count)
+                if (++mIndex >= mSpriteList.Count)
                 {
                     if (loop)
                     {
@@ -115,10 +115,10 @@ public class SpriteAnimation : MonoBehaviour
                     }
                     else
                     {
-                        mIndex = mSpriteNames.Count - 1;
+                        mIndex = mSpriteList.Count - 1;
                     }
                 }
-                mSprite.sprite2D = mSpriteNames[mIndex];
+                mSprite.sprite2D = mSpriteList[mIndex];
             }
         }
     }
@@ -128,6 +128,6 @@ public class SpriteAnimation : MonoBehaviour
         sprites = newSpriteList;
         RebuildSpriteList();
         // This throws if the new list is empty or if no UI2DSprite was found.
-        mSprite.sprite2D = mSpriteNames[0];
+        mSprite.sprite2D = mSpriteList[0];
     }
 }
