@@ -30,11 +30,11 @@ public class Item : MonoBehaviour
     bool action3Played;
     UI2DSprite itemSprite;
 
-    Main gs;
+    Main mainScript;
 
     void Awake()
     {
-        gs = Main.Instance;
+        mainScript = Main.Instance;
         itemSprite = GetComponent<UI2DSprite>();
     }
 
